@@ -16,6 +16,11 @@ public class PlayerStats : MonoBehaviour
 
     public static PlayerStats Instance { get; private set; }
 
+    void Awake()
+    {
+        Instance = this;
+    }
+
     void Start()
     {
         // Load before display so the texts show the stored values, not the Inspector ones.
