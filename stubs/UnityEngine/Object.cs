@@ -32,19 +32,18 @@ namespace UnityEngine
             owner.kept = true;
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
+            GameObject copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
             copy.activeSelf = false;
             copy.transform.position = position;
-            copy.transform.localScale = source.transform.localScale;
-            foreach (Component component in source.components)
+            copy.transform.localScale = original.transform.localScale;
+            foreach (Component component in original.components)
             {
-                copy.Attach(component.CloneFor(copy));
+                copy.Attach(component.CloneFor());
             }
-            copy.SetActive(source.activeSelf);
-            return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
+            copy.SetActive(original.activeSelf);
+            return copy;
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -144,7 +143,7 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
 
-        internal virtual Component CloneFor(GameObject owner) { return (Component)MemberwiseClone(); }
+        internal virtual Component CloneFor() { return (Component)MemberwiseClone(); }
     }
 
     public class Behaviour : Component
@@ -197,9 +196,9 @@ namespace UnityEngine
             }
         }
 
-        internal override Component CloneFor(GameObject owner)
+        internal override Component CloneFor()
         {
-            MonoBehaviour copy = (MonoBehaviour)base.CloneFor(owner);
+            MonoBehaviour copy = (MonoBehaviour)base.CloneFor();
             copy.routines = new List<Routine>();
             copy.awoken = false;
             copy.started = false;
