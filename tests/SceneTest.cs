@@ -27,7 +27,12 @@ public abstract class SceneTest
     protected static dynamic Body(string name, float x, float y = 0, string tag = "Untagged", Type script = null)
     {
         BoxCollider2D collider = Add<BoxCollider2D>(name, x, y, tag);
-        return script == null ? collider.gameObject : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(collider.gameObject, null);
+        return script == null ? collider.gameObject : AddComponent(collider.gameObject, script);
+    }
+
+    static object AddComponent(GameObject gameObject, Type type)
+    {
+        return typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(gameObject, null);
     }
 
     // Gives every empty public GameObject and UI field an object of its own, as the scene sets them.
@@ -45,7 +50,7 @@ public abstract class SceneTest
             }
             else if (field.FieldType.Namespace == "UnityEngine.UI")
             {
-                field.SetValue(component, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(field.FieldType).Invoke(new GameObject(field.Name), null));
+                field.SetValue(component, AddComponent(new GameObject(field.Name), field.FieldType));
             }
         }
     }

@@ -48,7 +48,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.LiveObjects().Where(o => o.activeSelf).SelectMany(o => o.components).Where(c => c.Live).OfType<T>().FirstOrDefault();
+            return Engine.Active<T>().FirstOrDefault();
         }
 
         public static bool operator ==(Object a, Object b)
@@ -260,9 +260,10 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> LiveObjects() { return objects.Where(o => o.Live); }
 
-        static IEnumerable<MonoBehaviour> Running()
+        // A snapshot of the live components of type T on active objects.
+        internal static List<T> Active<T>()
         {
-            return LiveObjects().Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            return LiveObjects().Where(o => o.activeSelf).SelectMany(o => o.components).Where(c => c.Live).OfType<T>().ToList();
         }
 
         // One frame: Start where due, trigger contacts, Update, coroutines, then removal of what was destroyed.
@@ -271,7 +272,7 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
             frame++;
-            foreach (MonoBehaviour behaviour in Running())
+            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
             {
                 if (!behaviour.started && behaviour.Runs)
                 {
@@ -280,14 +281,14 @@ namespace UnityEngine
                 }
             }
             Physics2D.SendContacts();
-            foreach (MonoBehaviour behaviour in Running())
+            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
             {
                 if (behaviour.Runs)
                 {
                     behaviour.Send("Update");
                 }
             }
-            foreach (MonoBehaviour behaviour in Running())
+            foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
             {
                 foreach (Routine routine in behaviour.routines.ToList())
                 {

@@ -29,11 +29,6 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
-        static List<Collider2D> Colliders()
-        {
-            return Engine.LiveObjects().Where(o => o.activeSelf).SelectMany(o => o.components).Where(c => c.Live).OfType<Collider2D>().ToList();
-        }
-
         static bool Overlap(Collider2D a, Collider2D b)
         {
             return a.Min.x < b.Max.x && b.Min.x < a.Max.x && a.Min.y < b.Max.y && b.Min.y < a.Max.y;
@@ -42,7 +37,7 @@ namespace UnityEngine
         // Sends OnTriggerEnter2D to both objects of a pair that begins to overlap, and OnTriggerExit2D when it parts.
         internal static void SendContacts()
         {
-            List<Collider2D> colliders = Colliders();
+            List<Collider2D> colliders = Engine.Active<Collider2D>();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -84,7 +79,7 @@ namespace UnityEngine
             Vector2 unit = direction.normalized;
             Collider2D nearest = null;
             float nearestDistance = float.MaxValue;
-            foreach (Collider2D collider in Colliders())
+            foreach (Collider2D collider in Engine.Active<Collider2D>())
             {
                 float enter = 0;
                 float exit = distance;
