@@ -28,7 +28,7 @@ public class CameraFollow : MonoBehaviour
             Vector3 position = new Vector3(target.position.x, target.position.y, -10);
             // The factor is cameraSpeed times frame time, so at speed 5 and 60 fps the camera
             // covers about 8% of the gap per frame.
-            transform.position = Vector3.Slerp(transform.position, position, cameraSpeed * Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, position, cameraSpeed * Time.deltaTime);
         }
     }
 }

@@ -35,7 +35,7 @@ public class CountDownTimer : MonoBehaviour
             }
             else if (currentTime <= 0)
             {
-                // Once time is at or below zero this runs every frame while the timer is running.
+                // Fail stops the timer, so this runs once.
                 Fail();
             }
         }
@@ -55,5 +55,8 @@ public class CountDownTimer : MonoBehaviour
         Debug.Log("Time's up! Stage Failed.");
         timerText.text = "Time: 0";
         failPanel.SetActive(true);
+        timerRunning = false;
+        // Like the other losses, freezing time ends the stage, so the finish can no longer be reached.
+        Time.timeScale = 0;
     }
 }

@@ -44,6 +44,12 @@ public class PlayerMovement : MonoBehaviour
         // Re-reading every frame picks up a saved speed change without a scene reload.
         moveSpeed = PlayerPrefs.GetInt("Speed", 1);
 
+        // Keyboard movement is read afresh each frame, so a released key's axis does not linger.
+        if (isWASDPressed)
+        {
+            dir = Vector2.zero;
+        }
+
         // W wins over S and A wins over D when both are held.
         if (Input.GetKey(KeyCode.W))
         {

@@ -225,8 +225,12 @@ public class PlayerSetup : MonoBehaviour
             Rock rock = hit.collider.GetComponent<Rock>();
             if (rock != null)
             {
-                // A rock reached by both the ray and the hitbox takes power damage twice.
                 rock.TakeDamage(power);
+                // The ray has dealt the blow, so the hitbox deals none and the rock is not hit twice.
+                if (meleeAttack != null)
+                {
+                    meleeAttack.damage = 0;
+                }
             }
         }
     }

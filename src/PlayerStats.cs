@@ -92,6 +92,7 @@ public class PlayerStats : MonoBehaviour
         totalPoints += points;
         PlayerPrefs.SetInt("TotalPoints", totalPoints);
         PlayerPrefs.Save();
+        UpdateStatsDisplay();
         Debug.Log("TotalPoints: " + totalPoints);
     }
 
@@ -109,6 +110,7 @@ public class PlayerStats : MonoBehaviour
         speed += speedPoints;
         PlayerPrefs.SetInt("Speed", speed);
         PlayerPrefs.Save();
+        UpdateStatsDisplay();
         Debug.Log("Speed: " + speed);
     }
 
@@ -117,6 +119,7 @@ public class PlayerStats : MonoBehaviour
         health += healthPoints;
         PlayerPrefs.SetInt("Health", health);
         PlayerPrefs.Save();
+        UpdateStatsDisplay();
         Debug.Log("Health: " + health);
     }
 

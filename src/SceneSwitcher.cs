@@ -17,6 +17,8 @@ public class SceneSwitcher : MonoBehaviour
     public void LoadScene(string sceneName)
     {
         // The name must be a scene added to the build.
+        // A loss leaves timeScale at 0, so time runs again before the next scene.
+        Time.timeScale = 1;
         SceneManager.LoadScene(sceneName);
     }
 
@@ -25,6 +27,7 @@ public class SceneSwitcher : MonoBehaviour
     {
         // Clears every PlayerPrefs key, including stats and points, before returning to the menu.
         PlayerPrefs.DeleteAll();
+        Time.timeScale = 1;
         SceneManager.LoadScene("menu");
     }
 

@@ -107,6 +107,7 @@ public class LevelJobTests : SceneTest
         Run(1);
         Assert.Equal("Time: 0", timer.timerText.text);
         Assert.True(timer.failPanel.activeSelf);
+        Assert.Equal(0, Time.timeScale);
     }
 
     [Fact]
@@ -147,6 +148,14 @@ public class LevelJobTests : SceneTest
         movement.MoveRight();
         Run(1);
         Assert.Equal(0.2929f, movement.transform.position.x, 3);
+
+        Input.SetKey(KeyCode.W, true);
+        Input.SetKey(KeyCode.D, true);
+        Engine.RunFrame(0.1f);
+        Input.SetKey(KeyCode.W, false);
+        float y = movement.transform.position.y;
+        Run(1);
+        Assert.Equal(y, movement.transform.position.y);
     }
 
     [Fact]
@@ -213,7 +222,10 @@ public class LevelJobTests : SceneTest
         Click(setup.healthButton, 2);
         setup.saveButton.onClick.Invoke();
         setup.meleeAttackPrefab = Body("Hitbox", 0, -50, script: typeof(MeleeAttack)).gameObject;
-        Rock rock = Body("Rock", -2, script: typeof(Rock));
+        setup.meleeAttackPrefab.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+        Rock rock = Body("Rock", -1.6f, script: typeof(Rock));
+        // With the player's collider at its feet, the ray meets the rock before the hitbox does.
+        setup.GetComponent<BoxCollider2D>().offset = new Vector2(0, -1);
         setup.MoveLeft();
         Engine.RunFrame(0.1f);
         setup.StopMovement();
@@ -376,6 +388,12 @@ public class LevelJobTests : SceneTest
         Input.SetMouseButton(0, false);
         Engine.RunFrame(0.1f);
         Assert.Equal(new[] { 0f, 0f }, new[] { stick.Horizontal, stick.Vertical });
+
+        // Two fingers down: the stick reads the first, not the mouse position.
+        Input.SetTouches(new Vector2(100, 150), new Vector2(500, 500));
+        Input.SetMouseButton(0, true);
+        Engine.RunFrame(0.1f);
+        Assert.Equal(0.5f, stick.Vertical);
     }
 
     [Fact]

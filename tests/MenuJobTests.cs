@@ -174,13 +174,17 @@ public class MenuJobTests : SceneTest
     public void TitleScreen()
     {
         SceneSwitcher title = Add<SceneSwitcher>("SceneSwitcher");
+        Time.timeScale = 0;
         title.LoadScene("Start");
         Assert.Equal("Start", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, Time.timeScale);
 
         PlayerPrefs.SetInt("Scene1Completed", 1);
+        Time.timeScale = 0;
         title.NewGame();
         Assert.Equal("menu", SceneManager.GetActiveScene().name);
         Assert.Equal(0, PlayerPrefs.GetInt("Scene1Completed", 0));
+        Assert.Equal(1, Time.timeScale);
 
         bool quit = false;
         Action onQuit = () => quit = true;

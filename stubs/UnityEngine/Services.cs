@@ -44,10 +44,16 @@ namespace UnityEngine
         RightArrow
     }
 
+    public struct Touch
+    {
+        public Vector2 position;
+    }
+
     public static class Input
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<int> buttons = new HashSet<int>();
+        static readonly List<Touch> touches = new List<Touch>();
 
         public static Vector3 mousePosition { get; set; }
 
@@ -62,15 +68,25 @@ namespace UnityEngine
             if (down) buttons.Add(button); else buttons.Remove(button);
         }
 
+        // The host's side puts fingers on the screen at these positions; none lifts them all.
+        public static void SetTouches(params Vector2[] positions)
+        {
+            touches.Clear();
+            touches.AddRange(positions.Select(position => new Touch { position = position }));
+        }
+
         internal static void Clear()
         {
             held.Clear();
             buttons.Clear();
+            touches.Clear();
             mousePosition = Vector3.zero;
         }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetMouseButton(int button) { return buttons.Contains(button); }
+        public static int touchCount { get { return touches.Count; } }
+        public static Touch GetTouch(int index) { return touches[index]; }
 
         public static float GetAxisRaw(string axisName)
         {
