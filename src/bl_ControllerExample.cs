@@ -8,10 +8,9 @@ public class bl_ControllerExample : MonoBehaviour
     void Update()
     {
         //some example of joystick input reading
-        float v = Joystick.Vertical;
         // The joystick's vertical axis drives z, not y, and Translate moves in local space scaled
         // per second.
-        Vector3 cc = new Vector3(Joystick.Horizontal, 0, v) * Time.deltaTime * Speed;
-        transform.Translate(cc);
+        Vector3 translation = new Vector3(Joystick.Horizontal, 0, Joystick.Vertical) * Time.deltaTime * Speed;
+        transform.Translate(translation);
     }
 }
