@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class MenuJobTests : SceneTest
+public class MenuTests : SceneTest
 {
     static AudioManager Music()
     {
@@ -111,7 +111,7 @@ public class MenuJobTests : SceneTest
     }
 
     [Fact]
-    public void PlayerStatsJob()
+    public void StoredPlayerStats()
     {
         PlayerPrefs.SetInt("Power", 2);
         PlayerPrefs.SetInt("Speed", 3);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class LevelJobTests : SceneTest
+public class LevelTests : SceneTest
 {
     // The allocation scene: the player with its setup, health bar and stats object, after its first frame.
     static PlayerSetup Setup()
